@@ -188,7 +188,7 @@ public class RunScore : MonoBehaviour
 		yield return new WaitForSeconds( sickScore.titleSub.duration );
 		
 		audio.PlayOneShot(soundEffe[3]);
-		if(SickGame.gametype == GameType.kSick)
+		if(SickGame.gametype == GameType.DailyTest)
 		{
 			// Compares against the label text set in Init, i.e. a sick value of 5.
 			if(SickGame.ReadyGetItem((int)Item.kRandomScore) && sickScore.lb_sickTime.text == "5")

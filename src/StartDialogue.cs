@@ -13,13 +13,13 @@ public class StartDialogue
         int lastGameScore = 0;
         switch (SickGame.gametype)
         {
-            case GameType.Daily:
+            case GameType.DailyTest:
                 lastGameScore = PlayerPrefs.GetInt ("Sick_LastDailyScore", 0);
                 break;
-            case GameType.Personality:
+            case GameType.PersonalityTest:
                 lastGameScore = PlayerPrefs.GetInt ("Sick_PersonalityScore", 0);
                 break;
-            case GameType.Genealogy:
+            case GameType.GenealogyTest:
                 lastGameScore = PlayerPrefs.GetInt ("Sick_LastGenealogyScore", 0);
                 break;
         }
