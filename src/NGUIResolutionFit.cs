@@ -26,7 +26,7 @@ public class NGUIResolutionFit : MonoBehaviour
             foreach (UIRoot r in uiRoot)
             {
                 // E.g. 4:3 against 16:9 gives 1.333 and 1.778, so a height of 720 becomes 960.
-                r.manualHeight = r.minimumHeight = r.maximumHeight = Mathf.FloorToInt (r.manualHeight * (outputRate / screenRate));
+                r.manualHeight = r.minimumHeight = r.maximumHeight = Mathf.RoundToInt (r.manualHeight * (outputRate / screenRate));
                 r.gameObject.SetActive (true);
             }
         }

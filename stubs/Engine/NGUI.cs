@@ -39,7 +39,8 @@ public class UIEventListener : MonoBehaviour
 	}
 }
 
-/// <summary>Idle until played; plays after its delay and disables itself at the end.</summary>
+/// <summary>Idle until played; plays after its delay and disables itself at the end. A tween whose
+/// `from` equals its `to` was never set up, so it leaves its value alone.</summary>
 public abstract class UITweener : MonoBehaviour
 {
 	public float duration = 1f, delay;
@@ -77,30 +78,30 @@ public abstract class UITweener : MonoBehaviour
 public class TweenAlpha : UITweener
 {
 	public float from = 1f, to = 1f;
-	protected override void Sample(float f) { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.alpha = Mathf.Lerp(from, to, f); }
+	protected override void Sample(float f) { UIWidget w = GetComponent<UIWidget>(); if (w != null && from != to) w.alpha = Mathf.Lerp(from, to, f); }
 }
 
 public class TweenColor : UITweener
 {
 	public Color from = Color.white, to = Color.white;
-	protected override void Sample(float f) { UIWidget w = GetComponent<UIWidget>(); if (w != null) w.color = Color.Lerp(from, to, f); }
+	protected override void Sample(float f) { UIWidget w = GetComponent<UIWidget>(); if (w != null && !from.Equals(to)) w.color = Color.Lerp(from, to, f); }
 }
 
 public class TweenPosition : UITweener
 {
 	public Vector3 from, to;
-	protected override void Sample(float f) { transform.localPosition = Vector3.Lerp(from, to, f); }
+	protected override void Sample(float f) { if (!from.Equals(to)) transform.localPosition = Vector3.Lerp(from, to, f); }
 }
 
 public class TweenScale : UITweener
 {
 	public Vector3 from = Vector3.one, to = Vector3.one;
-	protected override void Sample(float f) { transform.localScale = Vector3.Lerp(from, to, f); }
+	protected override void Sample(float f) { if (!from.Equals(to)) transform.localScale = Vector3.Lerp(from, to, f); }
 }
 
 /// <summary>Euler angles in degrees; value is the current rotation.</summary>
 public class TweenRotation : UITweener
 {
 	public Vector3 from, to, value;
-	protected override void Sample(float f) { value = Vector3.Lerp(from, to, f); }
+	protected override void Sample(float f) { if (!from.Equals(to)) value = Vector3.Lerp(from, to, f); }
 }

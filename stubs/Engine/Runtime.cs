@@ -44,7 +44,7 @@ namespace UnityEngine
 		/// <summary>Drops every object and state, as a fresh start of the player.</summary>
 		public static void Reset(RuntimePlatform platform, int width, int height)
 		{
-			foreach (GameObject go in objects) MarkDestroyed(go);
+			foreach (GameObject go in objects.ToList()) MarkDestroyed(go);
 			objects = new List<GameObject>();
 			toDestroy.Clear(); routines.Clear(); later.Clear(); Scenes.Clear(); Prefabs.Clear();
 			frame = 0; Time.time = 0; Time.deltaTime = FrameTime;

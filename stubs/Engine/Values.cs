@@ -63,6 +63,7 @@ namespace UnityEngine
 	{
 		public static float Clamp01(float v) { return v < 0 ? 0 : v > 1 ? 1 : v; }
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
+		public static int RoundToInt(float f) { return (int)Math.Round(f, MidpointRounding.ToEven); }
 		public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
 	}
 
