@@ -288,7 +288,7 @@ public class JobTests
 		p.PlayTest(NotTop);
 		string back = p.Send("press RunScore 0", "wait 5", "press RunScore 1", "wait 3");
 		if (Find<LanredorAd>() != null) back += p.Send("click BtnAd", "wait 0.1");
-		else Assert.Matches("\nad (interstitial|video)", back);
+		else Assert.Matches("(?m)^ad (interstitial|video)$", back);
 		Assert.Contains("scene Menu", back);
 	}
 

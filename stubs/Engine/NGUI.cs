@@ -46,7 +46,7 @@ public abstract class UITweener : MonoBehaviour
 	public float duration = 1f, delay;
 	float factor, startTime;
 	int direction = 1;
-	bool started;
+	bool playing;
 
 	protected UITweener() { enabled = false; }
 
@@ -56,20 +56,20 @@ public abstract class UITweener : MonoBehaviour
 
 	public void ResetToBeginning()
 	{
-		started = false;
+		playing = false;
 		factor = direction < 0 ? 1f : 0f;
 		Sample(factor);
 	}
 
 	void Update()
 	{
-		if (!started) { started = true; startTime = Time.time + delay; }
+		if (!playing) { playing = true; startTime = Time.time + delay; }
 		if (Time.time < startTime) return;
 		factor += (duration > 0f ? Time.deltaTime / duration : 1f) * direction;
 		bool end = direction > 0 ? factor >= 1f : factor <= 0f;
 		factor = Mathf.Clamp01(factor);
 		Sample(factor);
-		if (end) { enabled = false; started = false; }
+		if (end) { enabled = false; playing = false; }
 	}
 
 	protected abstract void Sample(float f);
