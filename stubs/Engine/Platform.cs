@@ -130,12 +130,14 @@ namespace UnityEngine
 	}
 
 	/// <summary>Only the billing plugin's class "com.mars.plugins.InAppBilling" answers: it sends its
-	/// results a second later to the object named at construction, as the plugin's Java side does.
+	/// results a second later to the object named at construction, as the plugin's Java side does,
+	/// until "dispose".
 	/// Items are unpaid; only a test's own call adds to Bought.</summary>
 	public class AndroidJavaObject : IDisposable
 	{
 		internal static readonly HashSet<string> Bought = new HashSet<string>();
 		readonly string className, objectName;
+		bool disposed;
 
 		public AndroidJavaObject(string className, params object[] args)
 		{
@@ -145,7 +147,8 @@ namespace UnityEngine
 
 		public void Call(string methodName, params object[] args)
 		{
-			if (className != "com.mars.plugins.InAppBilling" || objectName == null) return;
+			if (className != "com.mars.plugins.InAppBilling" || objectName == null || disposed) return;
+			if (methodName == "dispose") disposed = true;
 			string item = args.Length > 0 ? args[0] as string : null;
 			string answer = Bought.Contains(item) ? "purchased " + item : string.Empty;
 			if (methodName == "purchase") Runtime.After(1f, () => Answer("PurchaseState", answer == string.Empty ? "canceled" : "purchased"));
