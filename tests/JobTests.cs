@@ -167,7 +167,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void ReplayPopupClosesOrPlaysAgain()
+	public void AgainOpensTheReplayPopupUntilSharedThenReloads()
 	{
 		Player p = ToMenu();
 		p.PlayTest(NotTop);
@@ -178,6 +178,11 @@ public class JobTests
 		p.Send("press RunScore 2", "wait 2");
 		Assert.Contains("scene Game", p.Send("press Replay 0", "wait 2"));
 		Assert.Null(Find<RunScore>());
+
+		p.PlayTest(NotTop);
+		p.Send("press RunScore 0", "wait 5", "press RunScore 3", "wait 1");
+		Assert.Contains("scene Game", p.Send("press RunScore 2", "wait 1"));
+		Assert.Null(Find<Replay>());
 	}
 
 	[Fact]

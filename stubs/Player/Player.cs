@@ -25,6 +25,8 @@ public class Player
 			if (!f.IsLiteral && !f.IsInitOnly && !f.FieldType.ContainsGenericParameters)
 				f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
 		PlayerPrefs.Load(prefs);
+		// The full version comes from the billing stand-in alone, never from a prefs file.
+		if (PlayerPrefs.HasKey("Sick_FullVersion")) PlayerPrefs.SetInt("Sick_FullVersion", 0);
 		Scenes.Register();
 		UnityEngine.Runtime.Load("Logo");
 	}
