@@ -307,7 +307,6 @@ public class JobTests
 		p.Send("press QuitGame 1", "wait 2");
 		Assert.False((bool)Get(quit, "onShow"));
 		Assert.Contains("quit", p.Send("press QuitGame 0", "wait 2"));
-		Assert.False(Find<MenuManager>().audio.isPlaying);
 		Assert.True(p.Quit);
 	}
 

@@ -39,8 +39,6 @@ namespace UnityEngine
 			internal bool done;
 		}
 
-		public static bool Quitting { get { return quitting; } }
-
 		/// <summary>Drops every object and state, as a fresh start of the player.</summary>
 		public static void Reset(RuntimePlatform platform, int width, int height)
 		{

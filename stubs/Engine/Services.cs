@@ -46,7 +46,6 @@ public class GoogleAnalytics : MonoBehaviour
 public class FBResult
 {
 	public string Error;
-	public string Text = string.Empty;
 }
 
 public delegate void InitDelegate();

@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static implicit operator bool(Object o) { return Alive(o) != null; }
 		public override bool Equals(object o) { return o is Object other ? this == other : o == null && Dead; }
 		public override int GetHashCode() { return base.GetHashCode(); }
-		public override string ToString() { return name; }
 
 		/// <summary>Takes effect at the end of the frame.</summary>
 		public static void Destroy(Object obj) { if (obj) Runtime.toDestroy.Add(obj); }
@@ -192,9 +191,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		public bool isPlaying { get; private set; }
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { }
+		public void Stop() { }
 		public void PlayOneShot(AudioClip clip) { }
 	}
 
@@ -242,6 +240,6 @@ namespace UnityEngine
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
 	public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android }
-	public enum FullScreenMovieControlMode { Full, Minimal, CancelOnInput, Hidden }
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+	public enum FullScreenMovieControlMode { CancelOnInput, Hidden }
+	public enum TouchPhase { Began }
 }

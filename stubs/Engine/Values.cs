@@ -13,7 +13,6 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return new Vector2(a.x + (b.x - a.x) * t, a.y + (b.y - a.y) * t);
 		}
-		public override string ToString() { return string.Format("({0:F1}, {1:F1})", x, y); }
 	}
 
 	public struct Vector3
@@ -29,7 +28,6 @@ namespace UnityEngine
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator *(float d, Vector3 a) { return a * d; }
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) { t = Mathf.Clamp01(t); return a + (b - a) * t; }
-		public override string ToString() { return string.Format("({0:F1}, {1:F1}, {2:F1})", x, y, z); }
 	}
 
 	public struct Color
@@ -45,7 +43,6 @@ namespace UnityEngine
 			t = Mathf.Clamp01(t);
 			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
 		}
-		public override string ToString() { return string.Format("RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a); }
 	}
 
 	public struct Rect
@@ -72,8 +69,6 @@ namespace UnityEngine
 		internal static System.Random source = new System.Random();
 		/// <summary>max is excluded, unless it equals min.</summary>
 		public static int Range(int min, int max) { return max <= min ? min : source.Next(min, max); }
-		/// <summary>max is included.</summary>
-		public static float Range(float min, float max) { return min + (float)source.NextDouble() * (max - min); }
 	}
 
 	public static class Time

@@ -31,7 +31,7 @@ public class Player
 		UnityEngine.Runtime.Load("Logo");
 	}
 
-	public bool Quit { get { return UnityEngine.Runtime.Quitting; } }
+	public bool Quit { get { return UnityEngine.Runtime.quitting; } }
 
 	void Print(string line)
 	{
