@@ -24,7 +24,8 @@ public class iabWrapper : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Not empty means bought: the full version is saved and WinPurchase replaces the overlay.
+	/// Not empty means bought: the full version is saved and WinPurchase replaces the overlay; a
+	/// purchase made through the overlay is logged by the menu.
 	/// </summary>
 	void IsPurchaseCallBack(string isqurchased)
 	{
@@ -34,7 +35,11 @@ public class iabWrapper : MonoBehaviour
 			PlayerPrefs.SetInt("Sick_FullVersion", 1);
 			PlayerPrefs.SetString("Sick_InAppTranding", isqurchased);
 			if(loading != null)
+			{
 				Instantiate(Resources.Load("WinPurchase"));
+				MenuManager menu = FindObjectOfType(typeof(MenuManager)) as MenuManager;
+				menu.GoogleIncomeLog(0);
+			}
 		}
 		else if(loading != null)
 		{

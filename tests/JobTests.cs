@@ -262,9 +262,10 @@ public class JobTests
 		Assert.Null(Find<PurchaseLoading>());
 		Assert.Equal(0, PlayerPrefs.GetInt("Sick_FullVersion"));
 		Assert.Contains("log Item is not qurchased", p.Send("gui Fullversion Check", "wait 2"));
+		Assert.DoesNotContain("screen [收入] 內購買成功", p.Output.ToString());
 
 		AndroidJavaObject.Bought.Add("fullversion");
-		p.Send("press Settings 1", "wait 3");
+		Assert.Single(p.Send("press Settings 1", "wait 3").Split('\n'), l => l.Trim() == "screen [收入] 內購買成功");
 		Assert.Equal(1, PlayerPrefs.GetInt("Sick_FullVersion"));
 		Assert.NotEqual(string.Empty, PlayerPrefs.GetString("Sick_InAppTranding"));
 		Assert.NotNull(Find<WinPurchase>());
@@ -376,10 +377,9 @@ public class JobTests
 		}
 		string menu = p.Send("load Menu", "wait 0.1");
 		MenuManager manager = Find<MenuManager>();
-		manager.GoogleIncomeLog(0);
 		manager.GoogleIncomeLog(7);
 		Call(Find<BG1>(), "GoogleCollectionLog", 9);
 		Call(Find<BG1>(), "GoogleCollectionLog", 12);
-		Assert.EndsWith("screen [收入] 內購買成功\nscreen [收入] 異常-7\nscreen [景品9] 魔術方塊\nscreen [景品] Error-12\n", p.Output.ToString().Replace("\r", ""));
+		Assert.EndsWith("screen [收入] 異常-7\nscreen [景品9] 魔術方塊\nscreen [景品] Error-12\n", p.Output.ToString().Replace("\r", ""));
 	}
 }
