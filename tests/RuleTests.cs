@@ -135,7 +135,8 @@ public class RuleTests
 	{
 		new Player();
 		QuestionList bank = new QuestionList();
-		Assert.True(bank.questions.Length >= 50 && bank.questions.Length < Const.MaxQusetion);
+		Assert.Equal(Const.MaxQusetion, bank.questions.Length);
+		Assert.Equal(Const.MaxQusetion, bank.answers.Length);
 		for (int i = 0; i < bank.questions.Length; i++)
 		{
 			string[] parts = bank.questions[i].Split(':');
