@@ -324,10 +324,10 @@ public class GameManager : MonoBehaviour{
 			if(SickGame.gametype == GameType.DailyTest){
 				System.DateTime dateTime = System.DateTime.Now;
 				var today = dateTime.Date;
-				// When the stored date is missing, Convert.ToDateTime(null) returns
-				// DateTime.MinValue, so the first run always takes the reset branch. The date is
-				// saved at midnight, so a comparison by day is enough.
-				if(today != System.Convert.ToDateTime(PlayerPrefs.GetString("Sick_DailyTestDate"))){
+				// When the stored date is missing, GetString gives its null default and
+				// Convert.ToDateTime(null) returns DateTime.MinValue, so the first run takes the
+				// reset branch. The date is saved at midnight, so a comparison by day is enough.
+				if(today != System.Convert.ToDateTime(PlayerPrefs.GetString("Sick_DailyTestDate", null))){
 					PlayerPrefs.SetString("Sick_DailyTestDate", today.ToString("yyyy-MM-dd HH:mm:ss"));
 					PlayerPrefs.SetInt("Sick_DailyTestTimes", 1);
 				}else{

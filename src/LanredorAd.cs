@@ -48,8 +48,9 @@ public class LanredorAd : MonoBehaviour
 	public static void Show(Transform uiRoot)
 	{
 		// Returns without error when the prefab cannot be loaded.
-		GameObject go = Instantiate(Resources.Load ("LanredorAd/LanredorAd")) as GameObject;
-		if (null == go) return;
+		Object prefab = Resources.Load ("LanredorAd/LanredorAd");
+		if (null == prefab) return;
+		GameObject go = Instantiate(prefab) as GameObject;
 
 		// Reset scale and position so the prefab sits centred under the UI root.
 		go.transform.parent = uiRoot;

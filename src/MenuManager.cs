@@ -424,8 +424,8 @@ public class MenuManager : MonoBehaviour {
 	bool LifeModeCheck(){
 		if(PlayerPrefs.GetInt("Sick_FullVersion")==0){
 			DateTime dt=System.DateTime.Now;
-			// Parses the stored date text; that key must hold a date Convert.ToDateTime can read.
-			DateTime lasttest=Convert.ToDateTime(PlayerPrefs.GetString("Sick_DailyTestDate"));
+			// Parses the stored date text; a missing key reads as null, which converts to DateTime.MinValue.
+			DateTime lasttest=Convert.ToDateTime(PlayerPrefs.GetString("Sick_DailyTestDate", null));
 			if(dt.Date!=lasttest.Date)return false;
 			if(PlayerPrefs.GetInt("Sick_DailyTestTimes")<6)return false;
 		}

@@ -51,11 +51,25 @@ public class RuleTests
 			PlayerPrefs.SetInt("Sick_DailyTestTimes", c.Item2);
 			Assert.Equal(c.Item3, (bool)Call(menu, "LifeModeCheck"));
 		}
+		PlayerPrefs.DeleteAll();
+		Assert.False((bool)Call(menu, "LifeModeCheck"));
 		foreach (int version in new[] { 0, 2 })
 		{
 			PlayerPrefs.SetInt("Sick_FullVersion", version);
 			Assert.False((bool)Call(menu, "GenrealModeCheck"));
 		}
+	}
+
+	[Fact]
+	public void ADailyTestWithNoSavedDateStartsTheDayAtOne()
+	{
+		Player p = new Player();
+		PlayerPrefs.DeleteAll();
+		p.Send("load Game", "wait 10", "press GameManager 3", "wait 4");
+		p.AnswerAll(Top);
+		Assert.NotNull(Find<RunScore>());
+		Assert.Equal(Today, PlayerPrefs.GetString("Sick_DailyTestDate"));
+		Assert.Equal(1, PlayerPrefs.GetInt("Sick_DailyTestTimes"));
 	}
 
 	[Fact]
