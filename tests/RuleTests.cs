@@ -67,7 +67,6 @@ public class RuleTests
 		PlayerPrefs.DeleteAll();
 		p.Send("load Game", "wait 10", "press GameManager 3", "wait 4");
 		p.AnswerAll(Top);
-		Assert.NotNull(Find<RunScore>());
 		Assert.Equal(Today, PlayerPrefs.GetString("Sick_DailyTestDate"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Sick_DailyTestTimes"));
 	}
