@@ -16,7 +16,6 @@ public class GameManager : MonoBehaviour{
 	public UISprite btnMenu;	
 	public GameObject[] reset = new GameObject[3];
 	GameObject gamemenu;
-	static Dictionary<string, int> ef;
 	
 	string inputCode = string.Empty;
 	protected bool lockOpration = true;
