@@ -53,10 +53,7 @@ public class MenuBotton {
 		return smalltitleMove.duration;
 	}
 	internal float ArrorFadeIn(){
-		UISprite arrowspr=arrow[0];
-		Color c=Color.gray;
-		arrowspr.color=c;
-		arrow[1].color=c;
+		arrow[0].color=arrow[1].color=Color.gray;
 		foreach(UITweener tweener in arrowTweener){
 			tweener.ResetToBeginning();
 		}
@@ -70,10 +67,7 @@ public class MenuBotton {
 		return arrowMove[0].duration;
 	}
 	internal float ArrorFadeInFinished(){
-		UISprite arrowspr=arrow[0];
-		Color c=Color.white;
-		arrowspr.color=c;
-		arrow[1].color=c;
+		arrow[0].color=arrow[1].color=Color.white;
 		foreach(UITweener tweener in arrowTweener){
 			tweener.PlayForward();
 		}

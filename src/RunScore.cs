@@ -109,10 +109,7 @@ public class RunScore : MonoBehaviour
 		// A tens digit of 1 is bumped to 2, e.g. 215 becomes 225.
 		if(Show_sickScore /  10 % 10 == 1 ) Show_sickScore += 10;
 	
-		UILabel label = sickScore.lb_sickTime;
-		string s = sick.ToString();
-		sickScore.lb_sicktime_w.text = s;
-		label.text  = s;
+		sickScore.lb_sickTime.text = sickScore.lb_sicktime_w.text = sick.ToString();
 
 		sickComment.lb_comment.text = comment;
 		
@@ -223,10 +220,7 @@ public class RunScore : MonoBehaviour
 		audio.PlayOneShot(soundEffe[3]);
 		// Stops the count-up and writes the exact final value to both labels.
 		runscore = false;
-		UILabel label = sickScore.sickScore_w;
-		string s = "." + Show_sickScore.ToString().PadLeft(3, '0');
-		sickScore.sickScore.text = s;
-		label.text  = s;
+		sickScore.sickScore.text = sickScore.sickScore_w.text = "." + Show_sickScore.ToString().PadLeft(3, '0');
 		
 		sickScore.sickScore_al.ResetToBeginning();
 		sickScore.sickScore_al.PlayForward();
