@@ -7,7 +7,7 @@ public class QList_Assigner : MonoBehaviour
 {	
 	void Reset()
 	{		
-		int childNum = 211;
+		int childNum = Const.MaxQusetion;
 		QList list = GetComponent<QList>();
 		list.child = new QListChild[childNum];
 		for(int i=0; i<childNum; i++)

@@ -33,7 +33,7 @@ public class Sett_AD : MonoBehaviour
 		lockOpration = true;
 		Settings sett = FindObjectOfType(typeof(Settings)) as Settings;
 
-		sett.PlaySound(1);
+		sett.PlaySound((int)Constant.SE.kBtnClick);
 		effe[3].GetComponent<UISprite>().color = Color.gray;
 		yield return new WaitForSeconds(0.2f);
 		effe[3].GetComponent<UISprite>().color = Color.white;

@@ -33,7 +33,7 @@ public class Sett_Reset : MonoBehaviour
 			sett.PlaySound(2);
 		}
 		else
-			sett.PlaySound(1);
+			sett.PlaySound((int)Constant.SE.kBtnClick);
 		
 		// Button sprites sit at effe[id+1], so id 0 uses effe[1] and id 1 uses effe[2].
 		effe[id+1].GetComponent<UISprite>().color = Color.gray;

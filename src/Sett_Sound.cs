@@ -28,7 +28,7 @@ public class Sett_Sound : MonoBehaviour
 		lockOpration = true;
 		Settings sett = FindObjectOfType(typeof(Settings)) as Settings;
 		
-		sett.PlaySound(1);
+		sett.PlaySound((int)Constant.SE.kBtnClick);
 		effe[1].GetComponent<UISprite>().color = Color.gray;
 		yield return new WaitForSeconds(0.2f);
 		effe[1].GetComponent<UISprite>().color = Color.white;

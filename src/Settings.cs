@@ -64,7 +64,7 @@ public class Settings : MonoBehaviour
 			PlaySound(3);
 		}
 		else
-			PlaySound(1);
+			PlaySound((int)Constant.SE.kBtnClick);
 			
 		buttons[id].color = Color.gray;
 		yield return new WaitForSeconds(0.2f);
