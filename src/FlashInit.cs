@@ -9,7 +9,7 @@ public class FlashInit : MonoBehaviour
 	void Start ()
 	{
 		// E.g. 16:9 = 1.78 against a 4:3 screen (1.33) widens the view by 1.78/1.33.
-		float targetAspect = (float)widthRate / (float)hightRate;
+		float targetAspect = (float)widthRate / hightRate;
 		float width = Screen.width;
 		float height = Screen.height;
 		float screenAspect = width / height;

@@ -27,7 +27,7 @@ public class GetColorRGB : MonoBehaviour
 
         for (int i = 0; i < count; i++)
         {
-            unityColor[i] = new Color((float)RGBColor[i].r / 255.0f, (float)RGBColor[i].g / 255.0f, (float)RGBColor[i].b / 255.0f);
+            unityColor[i] = new Color(RGBColor[i].r / 255.0f, RGBColor[i].g / 255.0f, RGBColor[i].b / 255.0f);
         }
     }
 }

@@ -20,7 +20,7 @@ public class NGUIResolutionFit : MonoBehaviour
         float hight = Screen.height;
 
         float screenRate = width / hight;
-        float outputRate = (float)widthRate / (float)hightRate;
+        float outputRate = (float)widthRate / hightRate;
         if (screenRate < outputRate)
         {
             foreach (UIRoot r in uiRoot)
