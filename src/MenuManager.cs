@@ -418,7 +418,8 @@ public class MenuManager : MonoBehaviour {
 	bool LifeModeCheck(){
 		if(PlayerPrefs.GetInt("Sick_FullVersion")==0){
 			DateTime dt=System.DateTime.Now;
-			// Parses the stored date text; a missing key reads as null, which converts to DateTime.MinValue.
+			// Parses the stored date text; a missing key reads as null, which converts to
+			// DateTime.MinValue.
 			DateTime lasttest=Convert.ToDateTime(PlayerPrefs.GetString("Sick_DailyTestDate", null));
 			if(dt.Date!=lasttest.Date)return false;
 			if(PlayerPrefs.GetInt("Sick_DailyTestTimes")<6)return false;
